@@ -1,3 +1,10 @@
+[assembly: global::System.Data.Objects.DataClasses.EdmSchemaAttribute()]
+#region EDM Relationship Metadata
+
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("MessageBoardModel", "FK_Votes_Messages", "Messages", global::System.Data.Metadata.Edm.RelationshipMultiplicity.One, typeof(MessageBoard.DAL.Message), "Votes", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(MessageBoard.DAL.Vote), true)]
+
+#endregion
+
 namespace MessageBoard.DAL
 {
     using System;
