@@ -11,12 +11,14 @@ namespace MessageBoard.DAL
         {
             // page Number starts from 1
             var skipElements = (pageNumber - 1)*elementsPerPage;
-            var dbContext = new MessageBoardEntities();
-            // Skip and Take need an ordering first, so the sort must come before paging.
-            var query = dbContext.Messages.OrderByDescending(x => x.VotesCount)
-                .Skip(skipElements)
-                .Take(elementsPerPage);
-            return query.ToList();
+            using (var dbContext = new MessageBoardEntities())
+            {
+                // Skip and Take need an ordering first, so the sort must come before paging.
+                var query = dbContext.Messages.OrderByDescending(x => x.VotesCount)
+                    .Skip(skipElements)
+                    .Take(elementsPerPage);
+                return query.ToList();
+            }
         }
 
         /// <summary>
@@ -33,20 +35,24 @@ namespace MessageBoard.DAL
             {
                 throw new ArgumentException("Text cannot be null or empty");
             }
-            var dbContext = new MessageBoardEntities();
-            dbContext.Messages.AddObject(new Message
+            using (var dbContext = new MessageBoardEntities())
             {
-                Author = author,
-                Text = text,
-                PostTime = DateTime.Now
-            });
-            dbContext.SaveChanges();
+                dbContext.Messages.AddObject(new Message
+                {
+                    Author = author,
+                    Text = text,
+                    PostTime = DateTime.Now
+                });
+                dbContext.SaveChanges();
+            }
         }
 
         public static int GetMessageCount()
         {
-            var dbContext = new MessageBoardEntities();
-            return dbContext.Messages.Count();
+            using (var dbContext = new MessageBoardEntities())
+            {
+                return dbContext.Messages.Count();
+            }
         }
     }
 }

@@ -12,54 +12,64 @@ namespace MessageBoard.DAL
         /// </summary>
         private static int Vote(int messageId, string voterIp, bool positive)
         {
-            var context = new MessageBoardEntities();
-            var message = context.Messages.FirstOrDefault(x => x.Id == messageId);
-            if (message == null)
+            using (var context = new MessageBoardEntities())
             {
-                throw new Exception("Invalid message id.");
-            }
-            // A visitor address holds at most one vote per message, since MessageId and VoterIP
-            // together form the Vote key.
-            var vote = context.Votes.FirstOrDefault(x => x.MessageId == messageId && x.VoterIP == voterIp);
-            if (vote == null)
-            {
-                context.Votes.AddObject(new Vote
+                context.Connection.Open();
+                using (var transaction = context.Connection.BeginTransaction())
                 {
-                    MessageId = messageId,
-                    Positive = positive,
-                    VoterIP = voterIp,
-                    VoteTime = DateTime.Now
-                });
-                if (positive)
-                {
-                    message.VotesCount++;
-                }
-                else
-                {
-                    message.VotesCount--;
-                }
-            }
-            else
-            {
-                // Switching an existing vote moves the score by two: one to undo the old vote and
-                // one to apply the new. Example: a score of 3 with an up vote becomes 1 when
-                // switched to down.
-                if (vote.Positive != positive)
-                {
-                    if (positive)
+                    // Locks the message's row until the commit, so that simultaneous votes on it
+                    // read and write its score one after another.
+                    context.ExecuteStoreCommand("UPDATE \"Messages\" SET \"VotesCount\" = \"VotesCount\" WHERE \"Id\" = {0}", messageId);
+                    var message = context.Messages.FirstOrDefault(x => x.Id == messageId);
+                    if (message == null)
                     {
-                        message.VotesCount += 2;
+                        throw new Exception("Invalid message id.");
+                    }
+                    // A visitor address holds at most one vote per message, since MessageId and VoterIP
+                    // together form the Vote key.
+                    var vote = context.Votes.FirstOrDefault(x => x.MessageId == messageId && x.VoterIP == voterIp);
+                    if (vote == null)
+                    {
+                        context.Votes.AddObject(new Vote
+                        {
+                            MessageId = messageId,
+                            Positive = positive,
+                            VoterIP = voterIp,
+                            VoteTime = DateTime.Now
+                        });
+                        if (positive)
+                        {
+                            message.VotesCount++;
+                        }
+                        else
+                        {
+                            message.VotesCount--;
+                        }
                     }
                     else
                     {
-                        message.VotesCount -= 2;
+                        // Switching an existing vote moves the score by two: one to undo the old vote and
+                        // one to apply the new. Example: a score of 3 with an up vote becomes 1 when
+                        // switched to down.
+                        if (vote.Positive != positive)
+                        {
+                            if (positive)
+                            {
+                                message.VotesCount += 2;
+                            }
+                            else
+                            {
+                                message.VotesCount -= 2;
+                            }
+                        }
+                        vote.Positive = positive;
                     }
+                    // The new or changed vote and the score update are saved together in one call.
+                    context.SaveChanges();
+                    transaction.Commit();
+                    return message.VotesCount;
                 }
-                vote.Positive = positive;
             }
-            // The new or changed vote and the score update are saved together in one call.
-            context.SaveChanges();
-            return message.VotesCount;
         }
 
         public static int VoteUp(int messageId, string voterIp)
