@@ -6,8 +6,8 @@ if ! command -v mono >/dev/null || ! command -v pg_ctlcluster >/dev/null || [ ! 
   apt-get update
   apt-get install -y mono-devel libmono-system-data-entity4.0-cil postgresql
 fi
-# A server that was not shut down leaves its socket lock behind, whose PID another process may hold by now.
-pg_ctlcluster 15 main status >/dev/null || { rm -f /var/run/postgresql/.s.PGSQL.5432.lock; pg_ctlcluster 15 main start; }
+# A server that was not shut down leaves its PID and socket lock files behind, whose PID another process may hold by now.
+pg_isready -q || { rm -f /var/lib/postgresql/15/main/postmaster.pid /var/run/postgresql/.s.PGSQL.5432.lock; pg_ctlcluster 15 main start; }
 sql() { su postgres -c "psql -tAc \"$1\""; }
 [ "$(sql "SELECT 1 FROM pg_roles WHERE rolname = 'messageboard'")" = 1 ] || sql "CREATE ROLE messageboard LOGIN PASSWORD 'messageboard'"
 [ "$(sql "SELECT 1 FROM pg_database WHERE datname = 'messageboard'")" = 1 ] || sql "CREATE DATABASE messageboard OWNER messageboard"
